@@ -17,7 +17,7 @@ namespace Telvovio.General.ApplicationClient
 
         public void Register(object service) => m_Services.Add(service);
 
-        public T CreateObject<T>() => m_Services.OfType<T>().First();
+        public T CreateObject<T>() => m_Services.OfType<T>().Last();
     }
 
     public class GSessionInfo
