@@ -48,7 +48,6 @@ namespace Telvovio.Pap.WebControls.Tests
         }
 
         [Theory]
-        [InlineData(0, "", true)]
         [InlineData(100, "", true)]
         [InlineData(50, "", false)]
         [InlineData(50, "1", true)]

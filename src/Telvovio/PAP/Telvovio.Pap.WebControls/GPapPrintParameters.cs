@@ -11,7 +11,7 @@ namespace Telvovio.Pap.WebClient
     {
         public static string NaplnParam9(GUserProcess up)
         {
-            return "2  " + up.EkoParams.Rok.ToString() + string.Concat(' ', 10 - up.EkoParams.Ico.ToString().Length) + up.EkoParams.Ico.ToString() + "#ZMP=" + up.SessionInfo.IxsZmp.ToString() + "|LPC=" + up.SessionInfo.LogPorCislo.ToString() + "|";
+            return "2  " + up.EkoParams.Rok.ToString() + new string(' ', 10 - up.EkoParams.Ico.ToString().Length) + up.EkoParams.Ico.ToString() + "#ZMP=" + up.SessionInfo.IxsZmp.ToString() + "|LPC=" + up.SessionInfo.LogPorCislo.ToString() + "|";
         }
 
         private static string SqlText(GString value)
@@ -45,7 +45,7 @@ namespace Telvovio.Pap.WebClient
                 }
                 if (papCommon.Globals.EkoXxxRezimKni == GInt16.Parse((short)10) && papCommon.Globals.EkoXxxRezimKniVa == GInt16.Parse((short)20))
                 {
-                    knihy += " AND " + agenda + "spri.ixp_den IN (select sden.ixp_den FROM vas." + agenda + "spri.ixp_den \r\n                    sden WHERE sden.rok = " + up.EkoParams.Rok;
+                    knihy += " AND " + agenda + "spri.ixp_den IN (select sden.ixp_den FROM vas." + agenda + "spri.ixp_den \r\n                    sden WHERE sden.rok = " + up.EkoParams.Rok + ")";
 
                 }
             }
