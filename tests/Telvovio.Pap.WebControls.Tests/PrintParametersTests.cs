@@ -28,7 +28,7 @@ namespace Telvovio.Pap.WebControls.Tests
 
         [Theory]
         [InlineData(0, 0, 0, " AND rzaspri.ixp_den = 'KN1' ")]
-        [InlineData(10, 20, 0, " AND rzaspri.ixp_den IN (select sden.ixp_den FROM vas.rzaspri.ixp_den \r\n                    sden WHERE sden.rok = 2026)")]
+        [InlineData(10, 20, 0, " AND rzaspri.ixp_den IN (select sden.ixp_den FROM vas.rzasden \r\n                    sden WHERE sden.rok = 2026)")]
         [InlineData(10, 10, 10, " AND ( rzaspri.cis_real = 'REAL1' ) ")]
         [InlineData(10, 10, 20, " AND ( rzaspri.cis_real = 'FUN1' ) ")]
         public void ObecnyTiskRestrictsByBookAndOperationMode(short rezimKni, short rezimKniVa, short rezimProvozu, string expected)

@@ -45,7 +45,7 @@ namespace Telvovio.Pap.WebClient
                 }
                 if (papCommon.Globals.EkoXxxRezimKni == GInt16.Parse((short)10) && papCommon.Globals.EkoXxxRezimKniVa == GInt16.Parse((short)20))
                 {
-                    knihy += " AND " + agenda + "spri.ixp_den IN (select sden.ixp_den FROM vas." + agenda + "spri.ixp_den \r\n                    sden WHERE sden.rok = " + up.EkoParams.Rok + ")";
+                    knihy += " AND " + agenda + "spri.ixp_den IN (select sden.ixp_den FROM vas." + agenda + "sden \r\n                    sden WHERE sden.rok = " + up.EkoParams.Rok + ")";
 
                 }
             }
