@@ -147,28 +147,28 @@ namespace Telvovio.Pap.WebControls
         public GPapNavrhyConstDto getNavrhyConst()
         {
             GPapNavrhyConstDto res = new GPapNavrhyConstDto();
-            var papCommon = new GPapBaseClient(GUserProcess.Current);
-            res.zkr = papCommon.Globals.ZkratkaAgenda.ToString().ToUpper();
+            var papClient = new GPapBaseClient(GUserProcess.Current);
+            res.zkr = papClient.Globals.ZkratkaAgenda.ToString().ToUpper();
             return res;
         }
 
         public GPapSchvalParamConstDto getSchvaleniConst(GString ixs_pri, GString agenda)
         {
             var res = new GPapSchvalParamConstDto();
-            var papCommon = new GPapBaseClient(GUserProcess.Current);
-            GPapCommon pr = new GPapCommon(GUserProcess.Current);
+            var papClient = new GPapBaseClient(GUserProcess.Current);
+            GPapCommon papCommon = new GPapCommon(GUserProcess.Current);
             res.ixs_pri = ixs_pri;
-            res.titulek = (GString)GResources.GetResourceText(26600236, new object[] { papCommon.Globals.ZkratkaAgenda.ToString().ToUpper() });
+            res.titulek = (GString)GResources.GetResourceText(26600236, new object[] { papClient.Globals.ZkratkaAgenda.ToString().ToUpper() });
             res.datum = new GDate(DateTime.Now);
 
             if (agenda == "rza")
             {
                 GString ixs_sf_klic = ixs_pri.Trim() + (GString) "|bez";
-                res.castka_bez = pr.VratEsuCRealSum(ixs_sf_klic);
+                res.castka_bez = papCommon.VratEsuCRealSum(ixs_sf_klic);
             }
             else
             {
-                res.castka = pr.VratEsuCRealSum(ixs_pri);
+                res.castka = papCommon.VratEsuCRealSum(ixs_pri);
             }
 
 
