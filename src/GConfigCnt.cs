@@ -49,8 +49,8 @@ namespace Telvovio.Pap.WebControls
             res.param_rad_zpufin = new GPapBaseClient(GUserProcess.Current).NactiParam("eko_rad_zpufin");
 
             res.rezimKnihy = papCommon.Globals.EkoXxxRezimKni;
-            res.rokAktOperace = UserProcess.EkoParams.RokStavUzo == (GInt16)(short)0
-             || UserProcess.EkoParams.RokStavUzo == (GInt16)(short)100;
+            res.rokAktOperace = UserProcess.EkoParams.RokStavUzo == 0
+             || UserProcess.EkoParams.RokStavUzo == 100;
 
             if (new GPapBaseClient(GUserProcess.Current).NactiParam("xxx_rad_neaakt") == "1") {
                 res.rokAktOperace = true;
@@ -116,7 +116,7 @@ namespace Telvovio.Pap.WebControls
             var papCommon = new GPapCommon(GUserProcess.Current);
             res.ac_ver_zak = papCommon.ZjistiAcVerZak(ixs_pri);
 
-            res.titulek = (GString)GResources.GetResourceText(26600133, new object[] { agenda.ToString().Substring(1, 2).ToUpper(),
+            res.titulek = GResources.GetResourceText(26600133, new object[] { agenda.ToString().Substring(1, 2).ToUpper(),
                                                                                    res.ac_ver_zak.Trim(),
                                                                                    UserProcess.EkoParams.Rok.ToString()});
             return res;
@@ -158,7 +158,7 @@ namespace Telvovio.Pap.WebControls
             var papClient = new GPapBaseClient(GUserProcess.Current);
             GPapCommon papCommon = new GPapCommon(GUserProcess.Current);
             res.ixs_pri = ixs_pri;
-            res.titulek = (GString)GResources.GetResourceText(26600236, new object[] { papClient.Globals.ZkratkaAgenda.ToString().ToUpper() });
+            res.titulek = GResources.GetResourceText(26600236, new object[] { papClient.Globals.ZkratkaAgenda.ToString().ToUpper() });
             res.datum = new GDate(DateTime.Now);
 
             if (agenda == "rza")

@@ -39,11 +39,11 @@ namespace Telvovio.Pap.WebClient
             string knihy = "";
             if (customDto.knihy == null || customDto.knihy.Count == 0)
             {
-                if (papCommon.Globals.EkoXxxRezimKni == GInt16.Parse((short)0))
+                if (papCommon.Globals.EkoXxxRezimKni == GInt16.Parse(0))
                 {
                     knihy = " AND " + agenda + "spri.ixp_den = '" + up.EkoParams.IxpDen + "' ";
                 }
-                if (papCommon.Globals.EkoXxxRezimKni == GInt16.Parse((short)10) && papCommon.Globals.EkoXxxRezimKniVa == GInt16.Parse((short)20))
+                if (papCommon.Globals.EkoXxxRezimKni == GInt16.Parse(10) && papCommon.Globals.EkoXxxRezimKniVa == GInt16.Parse(20))
                 {
                     knihy += " AND " + agenda + "spri.ixp_den IN (select sden.ixp_den FROM vas." + agenda + "sden \r\n                    sden WHERE sden.rok = " + up.EkoParams.Rok + ")";
 
@@ -59,12 +59,12 @@ namespace Telvovio.Pap.WebClient
                 knihy = knihy.Substring(0, knihy.Length - 1) + ")";
             }
             // osobní univerzum 
-            if (papCommon.Globals.RezimProvozu == GInt16.Parse((short)10))
+            if (papCommon.Globals.RezimProvozu == GInt16.Parse(10))
             {
                 knihy += " AND ( " + agenda + "spri.cis_real = '" + papCommon.Globals.Realizator + "' ) ";
             }
             // kancelářský režim 
-            if (papCommon.Globals.RezimProvozu == GInt16.Parse((short)20))
+            if (papCommon.Globals.RezimProvozu == GInt16.Parse(20))
             {
                 knihy += " AND ( " + agenda + "spri.cis_real = '" + up.SessionInfo.IxsFun + "' ) ";
             }
@@ -126,7 +126,7 @@ namespace Telvovio.Pap.WebClient
 
             if (tema == listBase)
             {
-                switch ((res.sestava).ToString())
+                switch (res.sestava.ToString())
                 {
                     case "zakl":
                         cond = " and ginsalv.typ_alg LIKE '000-00%' ";
