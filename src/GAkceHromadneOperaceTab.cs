@@ -56,7 +56,7 @@ namespace Telvovio.Pap.WebControls
 
                     if (!ok)
                         response.AddError(pripad, hlas);
-                    else if ((ok && hlas != ""))
+                    else if (ok && hlas != "")
                         response.AddWarning(pripad, hlas);
                     else
                         response.AddSuccess(pripad, krok == "kontrola" ? GResources.GetResourceText(26600345) : GResources.GetResourceText(26600346));
@@ -160,7 +160,7 @@ namespace Telvovio.Pap.WebControls
 
                     if (!ok)
                         response.AddError(pripad, hlas);
-                    else if ((ok && !hlas.Trim().IsNullOrEmpty && (akceHO == "preevidence" || akceHO == "rzapreevidence")))
+                    else if (ok && !hlas.Trim().IsNullOrEmpty && (akceHO == "preevidence" || akceHO == "rzapreevidence"))
                         response.AddWarning(pripad, hlas);
                     else
                     {
@@ -243,7 +243,7 @@ namespace Telvovio.Pap.WebControls
             if (pripad.vlastnikIdent != UserProcess.SessionInfo.IxsFun)
             {
                 // (nejste vlastník)
-                hlas.AppendLine(value: GResources.GetResourceText(26600535));
+                hlas.AppendLine(GResources.GetResourceText(26600535));
             }
 
             return hlas.ToString();
@@ -262,7 +262,7 @@ namespace Telvovio.Pap.WebControls
             if (pripad.vlastnikIdent != UserProcess.SessionInfo.IxsFun)
             {
                 // (nejste vlastník)
-                hlas.AppendLine(value: GResources.GetResourceText(26600535));
+                hlas.AppendLine(GResources.GetResourceText(26600535));
             }
 
             return hlas.ToString();
@@ -282,7 +282,7 @@ namespace Telvovio.Pap.WebControls
             if (pripad.vlastnikIdent == UserProcess.SessionInfo.IxsFun)
             {
                 // (už je vlastník)
-                hlas.AppendLine(value: GResources.GetResourceText(26600536));
+                hlas.AppendLine(GResources.GetResourceText(26600536));
             }
 
             return hlas.ToString();

@@ -39,18 +39,17 @@ namespace Telvovio.Pap.WebClient
             GPapXxxaaatFiltrDto filterSum = new GPapXxxaaatFiltrDto();
             ContentValues.AddObject("filterSum", filterSum);
 
-            ContentValues.AddObject("ivzrmvParam", (PapClient.NactiParam($"{agenda}_def_ivzrmv") == "1"));
-            ContentValues.AddObject("isTskParam", (PapClient.NactiParam($"{agenda}_def_buvlrr") == "1"));
+            ContentValues.AddObject("ivzrmvParam", PapClient.NactiParam($"{agenda}_def_ivzrmv") == "1");
+            ContentValues.AddObject("isTskParam", PapClient.NactiParam($"{agenda}_def_buvlrr") == "1");
 
             GEkoUtils.RegisterEkoBookSelector<IGPapKniha, Eko.Client.GEkoBookInit<IGPapKniha, Eko.Interface.GEkosdenDto, Eko.Interface.FilterEkosden, Eko.Interface.GBookFilterDto<Eko.Interface.FilterEkosden>>>(ContentValues, UserProcess);
 
             ContentValues.AddObject("agenda", agenda);
 
-            (new GServiceClient(UserProcess).CreateObject<IGPapObecneService>()).NastavRezim();
+            new GServiceClient(UserProcess).CreateObject<IGPapObecneService>().NastavRezim();
 
-            var cv = ContentValues;
-            GPapUtils.RequirePapScripts(cv);
-            cv.Extends("Telvovio.Pap.WebControls.GPapSeznamFinancovaniScr", true);
+            GPapUtils.RequirePapScripts(ContentValues);
+            ContentValues.Extends("Telvovio.Pap.WebControls.GPapSeznamFinancovaniScr", true);
 
             GWflUtils.RegisterFilePreviewRequiredScripts(ContentValues);
 

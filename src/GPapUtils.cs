@@ -13,7 +13,7 @@ namespace Telvovio.Pap.WebControls
             cv.Require("pap.prefabs", "~/gin/pap/pap.fields.js?Telvovio.Pap.Client", "wfl.webclient", true);
         }
 
-        public static void RegisterUserSettings(GWebControlAdvancedValues contentValues, Telvovio.General.ApplicationClient.GUserProcess up)
+        public static void RegisterUserSettings(GWebControlAdvancedValues contentValues, GUserProcess up)
         {
             RequirePapScripts(contentValues);
 
