@@ -163,7 +163,7 @@ namespace Telvovio.Pap.WebControls
 
             if (agenda == "rza")
             {
-                GString ixs_sf_klic = ixs_pri.Trim() + (GString) "|bez";
+                GString ixs_sf_klic = ixs_pri.Trim() + "|bez";
                 res.castka_bez = papCommon.VratEsuCRealSum(ixs_sf_klic);
             }
             else
